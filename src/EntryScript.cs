@@ -70,8 +70,7 @@ public class EntryScript : MonoBehaviour
         string[] prefixarray = new string[] {"Patient", "Subject", "Member", "Specimen", };
         string[] suffixarray = new string[5] {"A", "B", "C", "Z", "E"};
         int ranysuff = Random.Range(100, 999);
-        // Random.Range with integers excludes the upper bound, so the last prefix is never chosen.
-        nodeID = prefixarray[Random.Range(0, prefixarray.Length - 1)].ToUpper() + " " + ranysuff.ToString().ToUpper() + suffixarray[Random.Range(0, prefixarray.Length - 1)].ToUpper();
+        nodeID = prefixarray[Random.Range(0, prefixarray.Length)].ToUpper() + " " + ranysuff.ToString().ToUpper() + suffixarray[Random.Range(0, suffixarray.Length)].ToUpper();
 
 
 

@@ -9,6 +9,7 @@ public class nodesCollected : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+        EntryScript.Collected = 0;
         nodes = GameObject.FindGameObjectsWithTag("Node");
         totalNodes = nodes.Length;
 	}
