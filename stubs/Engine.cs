@@ -275,7 +275,7 @@ namespace UnityEngine
             Time.time += deltaTime;
             heldBefore = held;
             held = new HashSet<string>(Buttons);
-            foreach (AudioSource source in components.OfType<AudioSource>().Where(a => a.gameObject.activeInHierarchy).ToList())
+            foreach (AudioSource source in components.OfType<AudioSource>().Where(a => a.gameObject.activeInHierarchy))
             {
                 source.Advance(deltaTime);
             }
