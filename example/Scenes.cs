@@ -194,6 +194,7 @@ public static class Scenes
 
     static void BuildEnd()
     {
+        // Inactive while its fields are set, so that AutoTyperAlt's Awake sees them, as with a scene file.
         Message = Make("Message", null);
         Message.SetActive(false);
         Message.AddComponent<Text>().text = "ALL NODES REVIVED.";
