@@ -69,7 +69,7 @@ public static class Program
         if (Scenes.Current == "End")
         {
             return status + " message=\"" + Scenes.Message.GetComponent<Text>().text + "\" continue=" + Scenes.Continue.GetComponent<Button>().interactable
-                + " cursor=" + Cursor.visible + " camera=" + GameObject.Find("Camera").transform.position;
+                + " cursor=" + Cursor.visible + " camera=" + Scenes.Camera.transform.position;
         }
         CameraMain main = Scenes.Camera.GetComponent<CameraMain>();
         EntryScript node = main.currentlySelected.GetComponent<EntryScript>();

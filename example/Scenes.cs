@@ -208,9 +208,9 @@ public static class Scenes
 
         GameObject core = Make("Core", null);
         core.AddComponent<RotateObject>();
-        GameObject camera = Make("Camera", null);
-        camera.transform.position = new Vector3(0, 1, -5);
-        CameraScript orbit = camera.AddComponent<CameraScript>();
+        Camera = Make("Camera", null);
+        Camera.transform.position = new Vector3(0, 1, -5);
+        CameraScript orbit = Camera.AddComponent<CameraScript>();
         orbit.playerObj = core;
         orbit.lerpspeed = 2;
     }

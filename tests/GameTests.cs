@@ -286,7 +286,7 @@ public class GameTests
 
         Scenes.Click("Continue");
         Assert.Equal("End", Scenes.Current);
-        Transform camera = GameObject.Find("Camera").transform;
+        Transform camera = Scenes.Camera.transform;
         Vector3 still = camera.position;
         Scenes.Run(0.5f);
         Assert.Equal(still, camera.position);
