@@ -213,6 +213,10 @@ public class CameraMain : MonoBehaviour {
                     gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(hit.collider.gameObject.transform.position.x, hit.collider.gameObject.transform.position.y, hit.collider.gameObject.transform.position.z));
 
                 }
+                else
+                {
+                    gameObject.GetComponent<LineRenderer>().enabled = false;
+                }
             }
 
 

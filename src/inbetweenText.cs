@@ -34,7 +34,7 @@ public class inbetweenText : MonoBehaviour {
         transform.localPosition = new Vector3(initialPosition.x, initialPosition.y - offset, initialPosition.z);
         // Stops any tween still running from a previous enable before starting a new one.
         iTween.Stop(gameObject);
-        alphaColor.a = 0;
+        GetComponent<CanvasRenderer>().SetAlpha(0.0f);
         StartCoroutine(tweenText());
         
     }
