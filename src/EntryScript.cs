@@ -69,8 +69,8 @@ public class EntryScript : MonoBehaviour
 
         string[] prefixarray = new string[] {"Patient", "Subject", "Member", "Specimen", };
         string[] suffixarray = new string[5] {"A", "B", "C", "Z", "E"};
-        int ranysuff = Random.Range(100, 999);
-        nodeID = prefixarray[Random.Range(0, prefixarray.Length)].ToUpper() + " " + ranysuff.ToString().ToUpper() + suffixarray[Random.Range(0, suffixarray.Length)].ToUpper();
+        int randomNumber = Random.Range(100, 999);
+        nodeID = prefixarray[Random.Range(0, prefixarray.Length)].ToUpper() + " " + randomNumber.ToString().ToUpper() + suffixarray[Random.Range(0, suffixarray.Length)].ToUpper();
 
 
 
