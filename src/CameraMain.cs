@@ -209,8 +209,8 @@ public class CameraMain : MonoBehaviour {
                 if ((newSelection != null && currentlySelected.GetComponent<EntryScript>().nearbyNodes.Contains(newSelection.gameObject)) || (newSelection != null && newSelection.gameObject.GetComponent<EntryScript>().nearbyNodes.Contains(currentlySelected)))
                 {
                     gameObject.GetComponent<LineRenderer>().enabled = true;
-                    gameObject.GetComponent<LineRenderer>().SetPosition(1, new Vector3(currentlySelected.transform.position.x, currentlySelected.transform.position.y, currentlySelected.transform.position.z));
-                    gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(hit.collider.gameObject.transform.position.x, hit.collider.gameObject.transform.position.y, hit.collider.gameObject.transform.position.z));
+                    gameObject.GetComponent<LineRenderer>().SetPosition(1, currentlySelected.transform.position);
+                    gameObject.GetComponent<LineRenderer>().SetPosition(0, hit.collider.gameObject.transform.position);
 
                 }
                 else

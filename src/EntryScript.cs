@@ -256,9 +256,9 @@ public class EntryScript : MonoBehaviour
             line.transform.parent = transform;
 
 
-            line.GetComponent<LineRenderer>().SetPosition(0, new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z));
+            line.GetComponent<LineRenderer>().SetPosition(0, transform.localPosition);
 
-            line.GetComponent<LineRenderer>().SetPosition(1, new Vector3(other.transform.localPosition.x, other.transform.localPosition.y, other.transform.localPosition.z));
+            line.GetComponent<LineRenderer>().SetPosition(1, other.transform.localPosition);
             nearbyNodes.Add(other.gameObject);
         }
 
